@@ -90,9 +90,8 @@ public class Store : MonoBehaviour
             {
                 selected.SetActive(true);
                 openedMenu = selected;
-                // Background buttons register on the manager's Store here, but the select branch
-                // in Buy reads selectedBackground from UIManager, which Start sets to
-                // togglesBackground[0].
+                // Background buttons register on the manager's Store here, where Buy reads and
+                // updates the selected one.
                 manager.GetComponent<Store>().selectedBackground = this.gameObject;
             }
             else if (unlockedBackgroundID == id)
@@ -206,6 +205,7 @@ public class Store : MonoBehaviour
 
                 //Save it for later.
                 PlayerPrefs.SetInt("ID" + id, id);
+                prefsID = id;
 
 
                 coinsText.text = currentCoins.ToString("f0");
@@ -248,16 +248,16 @@ public class Store : MonoBehaviour
                 //Deselect previous button
 
 
-                manager.GetComponent<UIManager>().selectedBackground.GetComponent<Store>().openedMenu.SetActive(false);
+                manager.GetComponent<Store>().selectedBackground.GetComponent<Store>().openedMenu.SetActive(false);
 
-                manager.GetComponent<UIManager>().selectedBackground.GetComponent<Store>().toSelect.SetActive(true);
+                manager.GetComponent<Store>().selectedBackground.GetComponent<Store>().toSelect.SetActive(true);
 
-                manager.GetComponent<UIManager>().selectedBackground.GetComponent<Store>().openedMenu = manager.GetComponent<Store>().selectedBackground.GetComponent<Store>().toSelect;
+                manager.GetComponent<Store>().selectedBackground.GetComponent<Store>().openedMenu = manager.GetComponent<Store>().selectedBackground.GetComponent<Store>().toSelect;
 
 
 
                 //Select new button
-                manager.GetComponent<UIManager>().selectedBackground = this.gameObject;
+                manager.GetComponent<Store>().selectedBackground = this.gameObject;
             }
             //Buy new item
             else if (currentBackground != id && currentCoins >= price)
@@ -275,6 +275,7 @@ public class Store : MonoBehaviour
 
                 //Save it for later.
                 PlayerPrefs.SetInt("UnlockedBackground" + id, id);
+                unlockedBackgroundID = id;
 
 
                 coinsText.text = currentCoins.ToString("f0");

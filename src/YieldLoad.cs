@@ -54,9 +54,7 @@ public class YieldLoad : MonoBehaviour {
 
 
 		PlayerPrefs.SetFloat("RPM", 0);
-		// Stores the timer with SetInt while reading uses GetFloat, so the two entries under this
-		// key differ in type.
-		PlayerPrefs.SetInt("loadAdTime", 0);
+		PlayerPrefs.SetFloat("loadAdTime", 0);
 
 	}
 
@@ -124,9 +122,9 @@ public class YieldLoad : MonoBehaviour {
 
 			if(rewardType == 0)
 			{
-				int currentCoins = PlayerPrefs.GetInt("coins");
+				int currentCoins = PlayerPrefs.GetInt("Coins");
 					currentCoins += 50;
-					PlayerPrefs.SetInt("coins", currentCoins);
+					PlayerPrefs.SetInt("Coins", currentCoins);
 
 			}
 			else if(rewardType == 1)

@@ -1,0 +1,32 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityStandardAssets.CrossPlatformInput;
+using Xunit;
+
+// The engine is static: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Each test starts with nothing saved, the stick at rest and the mouse at the screen's centre,
+// and drives the host's scenes with the host's commands.
+public abstract class Game
+{
+	protected Game()
+	{
+		PlayerPrefs.DeleteAll();
+		CrossPlatformInputManager.SetAxis("Horizontal", 0);
+		CrossPlatformInputManager.SetAxis("Vertical", 0);
+		Input.mousePosition = new Vector3(400, 300, 0);
+		Time.timeScale = 1;
+	}
+
+	protected static string Do(params string[] commands) => string.Concat(commands.Select(Program.Run));
+
+	protected static GameObject Find(string name) => Engine.objects.FirstOrDefault(o => o.name == name);
+
+	protected static bool Open(string name) => Find(name).activeSelf;
+
+	protected static string TextOf(string name) => Find(name).GetComponent<Text>().text;
+
+	protected static GameObject[] Tagged(string tag) => GameObject.FindGameObjectsWithTag(tag);
+}
