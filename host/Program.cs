@@ -90,7 +90,10 @@ public static class Program
 		text.AppendLine("panels open: " + string.Join(", ", Scenes.panels.Where(p => p != null && p.activeInHierarchy).Select(p => p.name)));
 		GameObject player = Scenes.player;
 		if (player != null)
-			text.AppendLine("player " + (player.activeInHierarchy ? "at " + player.transform.position + " scale " + Scenes.playerScale.localScale.x.ToString("F2", CultureInfo.InvariantCulture) : "inactive"));
+		{
+			SpriteRenderer sprite = player.transform.Hierarchy().Select(t => t.GetComponent<SpriteRenderer>()).FirstOrDefault(s => s != null && s.gameObject.activeInHierarchy);
+			text.AppendLine("player " + (player.activeInHierarchy ? "at " + player.transform.position + " scale " + Scenes.playerScale.localScale.x.ToString("F2", CultureInfo.InvariantCulture) + (sprite != null ? " sprite " + sprite.sprite.name : "") : "inactive"));
+		}
 		text.AppendLine("tags: " + string.Join(", ", Engine.Live().Where(o => o.tag != "Untagged").GroupBy(o => o.tag).OrderBy(g => g.Key).Select(g => g.Key + " " + g.Count())));
 		text.AppendLine("saved: " + string.Join(", ", PlayerPrefs.values.OrderBy(p => p.Key).Select(p => p.Key + "=" + Convert.ToString(p.Value, CultureInfo.InvariantCulture))));
 		text.AppendLine("buttons: " + string.Join(", ", Scenes.buttons.Keys));

@@ -19,6 +19,7 @@ public static class Scenes
 		if (Engine.scenes.Count > 0)
 			return;
 		Engine.scenes["MainMenu"] = MainMenu;
+		Engine.scenes["MySpinner.io18"] = RpmArena;
 	}
 
 	static void Reset()
@@ -124,5 +125,153 @@ public static class Scenes
 		item.toSelect = Panel(name + "ToSelect", item.transform);
 		buttons[name] = n => item.Buy();
 		return item;
+	}
+
+	static Sprite[] Sprites(string name) => new[] { new Sprite(name + "0"), new Sprite(name + "1"), new Sprite(name + "2"), new Sprite(name + "3") };
+
+	// A top: a root with a body; under it the spinner, a solid circle, with a sprite holder for each
+	// spinner and three side triggers tagged "Sides" at its rim. The caller adds the scripts.
+	static GameObject Top(string name, string tag, Sprite[] normal, bool firstHolderShown, out GameObject spinner, out GameObject[] holders, out Transform[] sides)
+	{
+		GameObject top = Make(name, tag: tag);
+		top.AddComponent<Rigidbody2D>();
+		spinner = Make(name + "Spinner", top.transform);
+		spinner.AddComponent<CircleCollider2D>().radius = 1;
+		holders = new GameObject[normal.Length];
+		for (int i = 0; i < holders.Length; i++)
+		{
+			holders[i] = Make(name + "Holder" + i, spinner.transform, active: firstHolderShown && i == 0);
+			holders[i].AddComponent<SpriteRenderer>().sprite = normal[i];
+		}
+		sides = new Transform[3];
+		for (int i = 0; i < 3; i++)
+		{
+			double angle = Math.PI / 2 + i * 2 * Math.PI / 3;
+			sides[i] = Trigger(name + "Side" + i, spinner.transform, (float)(1.5 * Math.Cos(angle)), (float)(1.5 * Math.Sin(angle)), "Sides", 0.3f).transform;
+		}
+		return top;
+	}
+
+	static CircleCollider2D Trigger(string name, Transform parent, float x, float y, string tag, float radius)
+	{
+		CircleCollider2D circle = Make(name, parent, x, y, tag).AddComponent<CircleCollider2D>();
+		circle.radius = radius;
+		circle.isTrigger = true;
+		return circle;
+	}
+
+	// A bot's brain: a trigger circle with its own body under the spinner.
+	static T Brain<T>(GameObject spinner) where T : Component, new()
+	{
+		GameObject brain = Trigger(spinner.transform.parent.name + "Brain", spinner.transform, 0, 0, "Untagged", 1).gameObject;
+		brain.AddComponent<Rigidbody2D>();
+		return brain.AddComponent<T>();
+	}
+
+	// A bearing prefab: a small trigger tagged "Bearing" that flies where it is sent.
+	static GameObject Bearing()
+	{
+		GameObject bearing = Trigger("Bearing", null, 0, 0, "Bearing", 0.3f).gameObject;
+		bearing.AddComponent<BearingExp>();
+		return Engine.Asset(bearing);
+	}
+
+	static Camera FollowingCamera(GameObject target, float size, float bound)
+	{
+		GameObject camera = Make("Main Camera", tag: "MainCamera");
+		camera.transform.position = new Vector3(0, 0, -10);
+		Camera view = camera.AddComponent<Camera>();
+		view.orthographicSize = size;
+		CamMovement follow = camera.AddComponent<CamMovement>();
+		follow.player = target;
+		follow.MIN_X = follow.MIN_Y = -bound;
+		follow.MAX_X = follow.MAX_Y = bound;
+		return view;
+	}
+
+	static SpinMovement RpmTop(string name, bool isPlayer, Sprite[] normal, Sprite[] spinning, GameObject bearing, out Stats stats, out GameObject spinner)
+	{
+		GameObject top = Top(name, "Player", normal, !isPlayer, out spinner, out GameObject[] holders, out Transform[] sides);
+		SpinMovement move = top.AddComponent<SpinMovement>();
+		move.isPlayer = isPlayer;
+		move.spinner = spinner;
+		move.spriteHolder = holders;
+		move.normal = normal;
+		move.spinning = spinning;
+		move.speed = isPlayer ? 0.5f : 0.3f;
+		move.speedBoostValue = 2.5f;
+		move.rotationSpeed = 10;
+		move.speedIncrease = 50;
+		stats = top.AddComponent<Stats>();
+		stats.isPlayer = isPlayer;
+		stats.name = name;
+		stats.rpmText = Label(name + "RPM", top.transform);
+		stats.bearing = bearing;
+		stats.triSidesPos = sides;
+		return move;
+	}
+
+	// The RPM arena that Play loads: the player's top, bots from a prefab with the AI brain,
+	// bearings, the leaderboard, the following camera and the in-game menu.
+	static void RpmArena()
+	{
+		Reset();
+		Sprite[] normal = Sprites("Normal"), spinning = Sprites("Spinning");
+		GameObject background = Make("Background");
+		background.AddComponent<Renderer>();
+		GameObject bearing = Bearing(), finished = Panel("GameFinished");
+
+		SpinMovement move = RpmTop("Player", true, normal, spinning, bearing, out Stats stats, out GameObject spinner);
+		player = move.gameObject;
+		playerScale = spinner.transform;
+		move.backgroundObj = background;
+		move.backgrounds = new[] { new Material("Background0"), new Material("Background1"), new Material("Background2") };
+		move.currentScoreText = Label("Score", text: "Score:     0");
+		move.spinnersTakenText = Label("Kills", text: "0");
+		move.cam = FollowingCamera(player, 10, 80);
+		stats.gameFinishedMessage = finished;
+		stats.joystickControls = Make("Joystick");
+		stats.rmpText2 = Label("RPM");
+
+		SpinMovement bot = RpmTop("Bot", false, normal, spinning, bearing, out _, out GameObject botSpinner);
+		AI brain = Brain<AI>(botSpinner);
+		brain.fullPlayer = bot.gameObject;
+		brain.expandRadius = new float[] { 8, 16, 32 };
+		brain.speed = new float[] { 0.3f };
+		Engine.Asset(bot.gameObject);
+
+		BearingSpawner spawner = Make("BearingSpawner").AddComponent<BearingSpawner>();
+		spawner.bearing = bearing;
+		spawner.squareTopRighttPos = new Vector3(60, 60, 0);
+		spawner.spawnMin = 40;
+		spawner.spawnLimit = 60;
+
+		Leaderboards board = Make("Leaderboards").AddComponent<Leaderboards>();
+		board.minimunPlayers = 4;
+		board.maxPlayers = 7;
+		board.squareTopRighttPos = new Vector3(60, 60, 0);
+		board.startingRPM = new float[] { 150, 300, 450, 600 };
+		board.mainPlayer = player;
+		board.aiPlayerPrefab = bot.gameObject;
+		board.namesList.AddRange(new[] { "Blade", "Comet", "Dynamo", "Echo", "Flash", "Gyro", "Halo" });
+		board.topPlayers = new Text[5];
+		for (int i = 0; i < 5; i++)
+			board.topPlayers[i] = Label("Top" + (i + 1));
+		board.yourPlayer = Label("You");
+		board.scoreCompared = Label("Rank");
+
+		GameObject manager = Make("Manager");
+		UIManager ui = manager.AddComponent<UIManager>();
+		YieldLoad ads = manager.AddComponent<YieldLoad>();
+		ads.Player = player;
+		ads.gameFinishedMessage = finished;
+		ads.moreCoinsButton = Panel("MoreCoinsButton");
+
+		buttons["Dash"] = n => move.Dash();
+		buttons["SpeedUp"] = n => move.SpeedUp();
+		buttons["ExtraSpin"] = n => move.ActivateExtraSpin();
+		buttons["Continue"] = n => ads.ShowAd(2);
+		buttons["MainMenu"] = n => ui.MainMenu();
+		buttons["Restart"] = n => ui.Restart();
 	}
 }

@@ -67,9 +67,8 @@ public class AI : MonoBehaviour {
 				for(int i = 1; i < colsInside.Length; i++)
 				{
 					
-					// Compares against localPosition, which matches world position only for
-					// unparented objects.
-					if(nearestObj != null && colsInside[i] != null && Vector3.Distance(fullPlayer.transform.position, colsInside[i].transform.localPosition) < Vector3.Distance(fullPlayer.transform.position, nearestObj.transform.localPosition) && colsInside[i].transform.parent != transform.parent && colsInside[i].transform != transform.parent && colsInside[i].transform != transform)
+					// Compares world positions, so parented colliders count where they are.
+					if(nearestObj != null && colsInside[i] != null && Vector3.Distance(fullPlayer.transform.position, colsInside[i].transform.position) < Vector3.Distance(fullPlayer.transform.position, nearestObj.transform.position) && colsInside[i].transform.parent != transform.parent && colsInside[i].transform != transform.parent && colsInside[i].transform != transform)
 					{
 						foreach(Transform obj in transform.parent)
 						{

@@ -18,7 +18,7 @@ public class CamMovement : MonoBehaviour {
 		newPos = player.transform.position;
 		newPos.z = transform.position.z;
 
-		transform.position = player.transform.position;
+		transform.position = newPos;
 
 		// Follows the player each frame but stays inside the MIN/MAX box on x and y; z is kept so
 		// the camera keeps its depth.

@@ -124,9 +124,7 @@ public class Leaderboards : MonoBehaviour
 			if(allPlayers[i] == mainPlayer)
 			{
 				yourPlayer.text = (i+1) + ". " + playerName + " " + mainPlayer.GetComponent<Stats>().spinningRPM.ToString("F0");
-				// The total counts spawned AI only, not the main player or eaten ones, so rank can
-				// exceed it.
-				scoreCompared.text = "# " + (i + 1) + " of " + currentNumberPlayers;
+				scoreCompared.text = "# " + (i + 1) + " of " + allPlayers.Count;
 			}
 		}
 

@@ -138,6 +138,18 @@ public class SpinMovement : MonoBehaviour
 
 
 
+        if (activateExtraSpin == true)
+        {
+            extraSpinValue += rotationSpeed / 10;
+            spinner.transform.Rotate(0f, 0f, extraSpinValue);
+            if (extraSpinValue > 20)
+            {
+                spriteHolder[currentSpinner].GetComponent<SpriteRenderer>().sprite = spinning[currentSpinner];
+                activateExtraSpin = false;
+                checkExtraSpin = true;
+            }
+        }
+
         if (checkExtraSpin == true)
         {
             extraSpinCounter += Time.deltaTime;

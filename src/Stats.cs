@@ -123,9 +123,9 @@ public class Stats : MonoBehaviour
             {
                 int coins;
                 coins = PlayerPrefs.GetInt("Coins");
-                // The coins are worked out from a fifth of the score but are not written back to
-                // storage here.
+                // The player earns a fifth of the score as coins.
                 coins += (gameObject.GetComponent<SpinMovement>().currentScore / 5);
+                PlayerPrefs.SetInt("Coins", coins);
 
                 gameFinishedMessage.SetActive(true);
                 gameObject.SetActive(false);

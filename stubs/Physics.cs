@@ -93,10 +93,11 @@ namespace UnityEngine
 			touching = now;
 		}
 
-		// A message goes to the collider's object and, where different, to its body's object.
+		// A message goes to the collider's object and, where different, to its body's object, while the
+		// collider's object is in play.
 		static void Tell(Collider2D collider, string message, object other)
 		{
-			if (collider.gameObject.destroyed)
+			if (collider.gameObject.destroyed || !collider.gameObject.activeInHierarchy)
 				return;
 			var receivers = new List<GameObject> { collider.gameObject };
 			Rigidbody2D body = collider.body;

@@ -7,8 +7,8 @@ using Xunit;
 // The engine is static: one test at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test starts with nothing saved, the stick at rest and the mouse at the screen's centre,
-// and drives the host's scenes with the host's commands.
+// Each test starts with nothing saved, the stick at rest, the mouse at the screen's centre and the
+// same random numbers, and drives the host's scenes with the host's commands.
 public abstract class Game
 {
 	protected Game()
@@ -18,6 +18,7 @@ public abstract class Game
 		CrossPlatformInputManager.SetAxis("Vertical", 0);
 		Input.mousePosition = new Vector3(400, 300, 0);
 		Time.timeScale = 1;
+		Random.source = new System.Random(7);
 	}
 
 	protected static string Do(params string[] commands) => string.Concat(commands.Select(Program.Run));
