@@ -20,6 +20,7 @@ public static class Scenes
 			return;
 		Engine.scenes["MainMenu"] = MainMenu;
 		Engine.scenes["MySpinner.io18"] = RpmArena;
+		Engine.scenes["HealthArena"] = HealthArena;
 	}
 
 	static void Reset()
@@ -273,5 +274,73 @@ public static class Scenes
 		buttons["Continue"] = n => ads.ShowAd(2);
 		buttons["MainMenu"] = n => ui.MainMenu();
 		buttons["Restart"] = n => ui.Restart();
+	}
+
+	static Movement HealthTop(string name, bool isPlayer, float x, float y, Sprite[] normal, Sprite[] spinning, GameObject bearing, GameObject sparks)
+	{
+		GameObject top = Top(name, "Untagged", normal, !isPlayer, out GameObject spinner, out GameObject[] holders, out Transform[] sides);
+		top.transform.position = new Vector3(x, y, 0);
+		Movement move = top.AddComponent<Movement>();
+		move.isPlayer = isPlayer;
+		move.spinner = spinner;
+		move.spriteHolder = holders;
+		move.normal = normal;
+		move.spinning = spinning;
+		move.sparksEffect = sparks;
+		move.speed = isPlayer ? 0.5f : 0.3f;
+		move.rotationSpeed = 10;
+		move.camIncrease = 0.5f;
+		Customization health = top.AddComponent<Customization>();
+		health.damage = 20;
+		health.sizeIncrease = 0.05f;
+		health.maxHealth = health.currentHealth = 100;
+		health.healthUI = Make(name + "Health", top.transform);
+		health.healthUI.AddComponent<UnityEngine.UI.Image>();
+		health.bearing = bearing;
+		health.triSidesPos = sides;
+		health.dualSidesPos = new[] { sides[0], sides[1] };
+		if (!isPlayer)
+		{
+			Bots brain = Brain<Bots>(spinner);
+			brain.fullPlayer = top;
+			brain.expandRadius = new float[] { 4, 8, 16, 32, 64 };
+			brain.speed = new float[] { 0.3f };
+		}
+		return move;
+	}
+
+	// The health-bar arena: the player's top and three bots with health bars, bearings, sparks, the
+	// centre that pushes tops back, the following camera and the leaderboard button.
+	static void HealthArena()
+	{
+		Reset();
+		Sprite[] normal = Sprites("Normal"), spinning = Sprites("Spinning");
+		GameObject bearing = Bearing();
+		GameObject sparks = Engine.Asset(Make("Sparks"));
+		sparks.AddComponent<EffectRemoval>();
+		Trigger("Center", null, 0, 0, "Center", 2);
+
+		Movement move = HealthTop("Player", true, 0, -20, normal, spinning, bearing, sparks);
+		player = move.gameObject;
+		playerScale = move.spinner.transform;
+		move.cam = FollowingCamera(player, 10, 40);
+		HealthTop("BotA", false, -25, 15, normal, spinning, bearing, sparks);
+		HealthTop("BotB", false, 25, 15, normal, spinning, bearing, sparks);
+		HealthTop("BotC", false, 0, 30, normal, spinning, bearing, sparks);
+
+		BearingSpawner spawner = Make("BearingSpawner").AddComponent<BearingSpawner>();
+		spawner.bearing = bearing;
+		spawner.squareTopRighttPos = new Vector3(30, 30, 0);
+		spawner.spawnMin = 20;
+		spawner.spawnLimit = 30;
+
+		Customization health = player.GetComponent<Customization>();
+		health.leaderboardButton = Make("LeaderboardButton").AddComponent<Animator>();
+		health.dropMenu = Make("DropMenu").AddComponent<Animator>();
+
+		buttons["Dash"] = n => move.Dash();
+		buttons["ExtraSpin"] = n => move.ActivateExtraSpin();
+		buttons["LeaderboardDown"] = n => health.uiLeaderboardsAnimClickDown();
+		buttons["LeaderboardRelease"] = n => health.uiLeaderboardsAnimClickRelease();
 	}
 }

@@ -25,6 +25,7 @@ public class Bots : MonoBehaviour
     private void Start()
     {
         GetComponent<CircleCollider2D>().radius = expandRadius[0];
+        fullPlayer.GetComponent<Movement>().botsScript = this;
     }
 
     void Update()

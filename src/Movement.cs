@@ -43,7 +43,7 @@ public class Movement : MonoBehaviour {
 		speedHolder = speed;
 		if(isPlayer){
 			currentSpinner = PlayerPrefs.GetInt ("Spinner");
-			spriteHolder [0].SetActive (true);
+			spriteHolder [currentSpinner].SetActive (true);
 		}
 	}
 	

@@ -19,6 +19,7 @@ public abstract class Game
 		Input.mousePosition = new Vector3(400, 300, 0);
 		Time.timeScale = 1;
 		Random.source = new System.Random(7);
+		Engine.errors.Clear();
 	}
 
 	protected static string Do(params string[] commands) => string.Concat(commands.Select(Program.Run));
