@@ -177,6 +177,16 @@ public static class Scenes
 		return Engine.Asset(bearing);
 	}
 
+	// Scatters from spawnMin to spawnLimit - 1 bearings in the square of half side "half".
+	static void Spawner(GameObject bearing, float half, int spawnMin, int spawnLimit)
+	{
+		BearingSpawner spawner = Make("BearingSpawner").AddComponent<BearingSpawner>();
+		spawner.bearing = bearing;
+		spawner.squareTopRighttPos = new Vector3(half, half, 0);
+		spawner.spawnMin = spawnMin;
+		spawner.spawnLimit = spawnLimit;
+	}
+
 	static Camera FollowingCamera(GameObject target, float size, float bound)
 	{
 		GameObject camera = Make("Main Camera", tag: "MainCamera");
@@ -241,11 +251,7 @@ public static class Scenes
 		brain.speed = new float[] { 0.3f };
 		Engine.Asset(bot.gameObject);
 
-		BearingSpawner spawner = Make("BearingSpawner").AddComponent<BearingSpawner>();
-		spawner.bearing = bearing;
-		spawner.squareTopRighttPos = new Vector3(60, 60, 0);
-		spawner.spawnMin = 40;
-		spawner.spawnLimit = 60;
+		Spawner(bearing, 60, 40, 60);
 
 		Leaderboards board = Make("Leaderboards").AddComponent<Leaderboards>();
 		board.minimunPlayers = 4;
@@ -328,11 +334,7 @@ public static class Scenes
 		HealthTop("BotB", false, 25, 15, normal, spinning, bearing, sparks);
 		HealthTop("BotC", false, 0, 30, normal, spinning, bearing, sparks);
 
-		BearingSpawner spawner = Make("BearingSpawner").AddComponent<BearingSpawner>();
-		spawner.bearing = bearing;
-		spawner.squareTopRighttPos = new Vector3(30, 30, 0);
-		spawner.spawnMin = 20;
-		spawner.spawnLimit = 30;
+		Spawner(bearing, 30, 20, 30);
 
 		Customization health = player.GetComponent<Customization>();
 		health.leaderboardButton = Make("LeaderboardButton").AddComponent<Animator>();
