@@ -12,6 +12,7 @@ public static class Program
 {
 	public static int Main(string[] args)
 	{
+		Input.mousePosition = new Vector3(Camera.ScreenWidth / 2, Camera.ScreenHeight / 2, 0);
 		Console.Write(Run("load " + (args.Length > 0 ? args[0] : "MainMenu")));
 		string line;
 		while ((line = Console.ReadLine()) != null && line.Trim() != "quit")

@@ -21,6 +21,7 @@ public static class Scenes
 		Engine.scenes["MainMenu"] = MainMenu;
 		Engine.scenes["MySpinner.io18"] = RpmArena;
 		Engine.scenes["HealthArena"] = HealthArena;
+		Engine.scenes["GameplayScene"] = GameplayScene;
 	}
 
 	static void Reset()
@@ -344,5 +345,81 @@ public static class Scenes
 		buttons["ExtraSpin"] = n => move.ActivateExtraSpin();
 		buttons["LeaderboardDown"] = n => health.uiLeaderboardsAnimClickDown();
 		buttons["LeaderboardRelease"] = n => health.uiLeaderboardsAnimClickRelease();
+	}
+
+	// A piece of the older arena: a trigger circle with a body, tagged "Players".
+	static GameObject Piece(string name)
+	{
+		GameObject piece = Trigger(name, null, 0, 0, "Players", 0.5f).gameObject;
+		piece.AddComponent<Rigidbody2D>();
+		return piece;
+	}
+
+	// The older arena: the mouse steers the player's piece, food appears, enemies walk waypoints,
+	// and the bigger piece eats the smaller.
+	static void GameplayScene()
+	{
+		Reset();
+		player = Piece("Player");
+		playerScale = player.transform;
+		Move move = player.AddComponent<Move>();
+		move.speed = 5;
+		move.MIN_X = move.MIN_Y = -30;
+		move.MAX_X = move.MAX_Y = 30;
+		CollideWith eating = player.AddComponent<CollideWith>();
+		eating.moveScript = move;
+		eating.mainCamera = FollowingCamera(player, 10, 30).gameObject;
+		eating.speedIncrease = 0.5f;
+		eating.sizeIncrease = 0.1f;
+
+		Food food = Make("Food").AddComponent<Food>();
+		food.foodObj = new GameObject[2];
+		for (int i = 0; i < 2; i++)
+			food.foodObj[i] = Engine.Asset(Trigger("Circle" + i, null, 0, 0, "Circle", 0.2f).gameObject);
+		food.collideScript = eating;
+		food.spawnSpeed = 0.5f;
+		food.MIN_X = food.MIN_Y = -20;
+		food.MAX_X = food.MAX_Y = 20;
+
+		var waypoints = new Transform[6];
+		for (int i = 0; i < 6; i++)
+			waypoints[i] = Make("Waypoint" + i, null, 15 * (float)Math.Cos(i * Math.PI / 3), 15 * (float)Math.Sin(i * Math.PI / 3)).transform;
+		CharacterSpawn spawn = Make("CharacterSpawn").AddComponent<CharacterSpawn>();
+		spawn.characterEnemies = new GameObject[8];
+		spawn.spawnPos = new Transform[8];
+		for (int i = 0; i < 8; i++)
+		{
+			spawn.spawnPos[i] = Make("Spawn" + i, null, 18 * (float)Math.Cos(i * Math.PI / 4), 18 * (float)Math.Sin(i * Math.PI / 4)).transform;
+			GameObject enemy = Piece("Enemy" + i);
+			Enemy eater = enemy.AddComponent<Enemy>();
+			eater.speedIncrease = 0.5f;
+			eater.sizeIncrease = 0.1f;
+			PathFollower walk = enemy.AddComponent<PathFollower>();
+			walk.path = new Transform[4];
+			walk.allPaths = waypoints;
+			walk.speed = 3;
+			walk.reachDist = 0.5f;
+			spawn.characterEnemies[i] = Engine.Asset(enemy);
+		}
+
+		Leaderboard board = Make("Leaderboard").AddComponent<Leaderboard>();
+		board.leaderboardChart = new Text[5];
+		for (int i = 0; i < 5; i++)
+			board.leaderboardChart[i] = Label("Board" + (i + 1));
+		board.players = new[] { "Orbit", "Pebble", "Nova", "Mochi", "Zed" };
+		board.players2 = new[] { "Rex", "Luna", "Bolt", "Kiwi", "Ash" };
+		board.players3 = new[] { "Tiny", "Mega", "Puck", "Dot", "Quark" };
+		board.players4 = new[] { "Pip", "Bubbles", "Max", "Ivy", "Nemo" };
+		board.players5 = new[] { "Blob", "Chomp", "Sky", "Finn", "Uno" };
+
+		Replay replay = Make("Replay").AddComponent<Replay>();
+		PlayAd ads = Make("PlayAd").AddComponent<PlayAd>();
+		ads.videoCompleted = Panel("VideoCompleted");
+		ads.continueMessage = Panel("ContinueMessage", active: true);
+		ads.player = player;
+		Make("DeletePrefabs").AddComponent<DeletePrefabs>();
+
+		buttons["Replay"] = n => replay.ButtonClick();
+		buttons["Ad"] = n => ads.ShowAd(n);
 	}
 }

@@ -54,9 +54,9 @@ public class PlayAd : MonoBehaviour {
 
 			continueMessage.SetActive(false);
 			
-			int currentCoins = PlayerPrefs.GetInt("coins");
+			int currentCoins = PlayerPrefs.GetInt("Coins");
 					currentCoins += 50;
-					PlayerPrefs.SetInt("coins", currentCoins);
+					PlayerPrefs.SetInt("Coins", currentCoins);
 
 			videoCompleted.SetActive(true);
 			break;
