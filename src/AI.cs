@@ -26,9 +26,9 @@ public class AI : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Searches around the grandparent's position at the current radius; the hierarchy must be
-		// at least two levels deep.
-		colsInside = Physics2D.OverlapCircleAll(transform.parent.transform.parent.position, expandRadius[chosenRadius]);
+		// Searches around the grandparent's position at the current radius, leaving out this
+		// object, its parent and its siblings; the hierarchy must be at least two levels deep.
+		colsInside = System.Array.FindAll(Physics2D.OverlapCircleAll(transform.parent.transform.parent.position, expandRadius[chosenRadius]), col => col.transform.parent != transform.parent && col.transform != transform.parent && col.transform != transform);
 
 		if(colsInside.Length > 0)
 		{

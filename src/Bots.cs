@@ -30,6 +30,9 @@ public class Bots : MonoBehaviour
 
     void Update()
     {
+        // An object destroyed while in range may send no exit, so it leaves the list here.
+        objInside.RemoveAll(obj => obj == null);
+
         //If there is any object in range then find the closest one to move to
         if (objInside.Count > 0)
         {

@@ -113,10 +113,10 @@ public class Leaderboards : MonoBehaviour
 		}
 
 
-		// Needs at least as many tagged players as topPlayers slots.
+		// Slots beyond the tagged players left in play are emptied.
 		for(int i = 0; i < topPlayers.Length; i++)
 		{
-			topPlayers[i].text = (i + 1) + ". " + allPlayers[i].GetComponent<Stats>().name + " " + allPlayers[i].GetComponent<Stats>().spinningRPM.ToString("F0");
+			topPlayers[i].text = i < allPlayers.Count ? (i + 1) + ". " + allPlayers[i].GetComponent<Stats>().name + " " + allPlayers[i].GetComponent<Stats>().spinningRPM.ToString("F0") : "";
 		}
 
 		for(int i = 0; i < allPlayers.Count; i++)

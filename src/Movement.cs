@@ -157,10 +157,10 @@ public class Movement : MonoBehaviour {
 
 	void OnCollisionEnter2D (Collision2D other){
 		// Only solid bodies other than arena sides and the centre start a pushback. The direction
-		// is the reverse of the current input, even when this component drives a bot.
+		// is the reverse of the stick, or of the bot's own direction.
 		if (other.gameObject.tag != "Sides" && other.gameObject.tag != "CircleCenter") {
-			xForce = -CrossPlatformInputManager.GetAxis ("Horizontal");
-			yForce = -CrossPlatformInputManager.GetAxis ("Vertical");
+			xForce = isPlayer ? -CrossPlatformInputManager.GetAxis ("Horizontal") : -xVal;
+			yForce = isPlayer ? -CrossPlatformInputManager.GetAxis ("Vertical") : -yVal;
 			dash = false;
 			reducePosition = true;
 			bouncedPos = other.gameObject.transform.position;
@@ -196,8 +196,8 @@ public class Movement : MonoBehaviour {
 				yForce = -CrossPlatformInputManager.GetAxis ("Vertical");
 			}
 			if(!isPlayer){
-				xForce = xVal;
-				yForce = yVal;
+				xForce = -xVal;
+				yForce = -yVal;
 			}
 
 
@@ -214,15 +214,14 @@ public class Movement : MonoBehaviour {
 			}
 
 
-			float xForceNegate = xForce * 12;
+			float xForceNegate = Mathf.Abs (xForce) * 12;
 
-			float yForceNegate = yForce * 12;
+			float yForceNegate = Mathf.Abs (yForce) * 12;
 
 			bool set = false;
 
-			// Both values are the raw input or bot direction times 12, so the extra "- 1" on each
-			// side cancels out. This branch picks the axis with the larger signed value, not the
-			// larger magnitude.
+			// Both values are the sizes of the two forces times 12, so the extra "- 1" on each
+			// side cancels out. This branch picks the axis with the larger size.
 			if (xForceNegate - 1 > yForceNegate - 1) {
 				set = true;
 			} else if (yForceNegate > xForceNegate) {
@@ -231,16 +230,16 @@ public class Movement : MonoBehaviour {
 				set = false;
 			}
 
-			// Scales the direction so the chosen axis becomes 1, e.g. (0.5, 0.25) gives (1, 0.5).
-			// Dividing by a zero axis gives an infinity or NaN, which the zero flags below
+			// Scales the direction so the chosen axis becomes 1 or -1, e.g. (-0.5, 0.25) gives
+			// (-1, 0.5). With both axes zero the division gives NaN, which the zero flags below
 			// overwrite.
 			if (set == true) {
-				yForce = ( 1* yForce) / xForce ;
-				xForce = 1;
+				yForce = ( 1* yForce) / Mathf.Abs (xForce) ;
+				xForce = Mathf.Sign (xForce);
 			} else if (set == false)
 			{
-				xForce = ( 1* xForce) / yForce ;
-				yForce = 1;
+				xForce = ( 1* xForce) / Mathf.Abs (yForce) ;
+				yForce = Mathf.Sign (yForce);
 			}
 
 			if (xBool == true) {

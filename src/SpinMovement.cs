@@ -275,16 +275,16 @@ public class SpinMovement : MonoBehaviour
 
             if (isPlayer == true)
             {
-                // The push-back is opposite to the player's stick direction; bots use their own
-                // xVal/yVal unchanged.
+                // The push-back is opposite to the player's stick direction, and to a bot's own
+                // xVal/yVal.
                 xForce = -CrossPlatformInputManager.GetAxis("Horizontal");
                 yForce = -CrossPlatformInputManager.GetAxis("Vertical");
             }
 
             if (isPlayer == false)
             {
-                xForce = xVal;
-                yForce = yVal;
+                xForce = -xVal;
+                yForce = -yVal;
             }
 
           
@@ -304,13 +304,13 @@ public class SpinMovement : MonoBehaviour
             }
 
             //Magnitude to normalize less or greater than 1
-            float xPow = xForce * 12;
-            float yPow = yForce * 12;
+            float xPow = Mathf.Abs(xForce) * 12;
+            float yPow = Mathf.Abs(yForce) * 12;
 
             bool setter = false;
 
             // Subtracting 1 on both sides does not change the comparison, so setter is true only
-            // when xPow is greater than yPow.
+            // when the x force is larger in size than the y force.
             if(xPow - 1 > yPow -1)
             {
                 setter = true;
@@ -328,16 +328,16 @@ public class SpinMovement : MonoBehaviour
 
             if(setter == true)
             {
-                // Scales the larger axis to 1 and keeps the ratio. Example: x 0.8, y 0.4 gives x
-                // 1, y 0.5.
-                yForce = 1 * yForce / xForce;             
-                xForce = 1;
+                // Scales the larger axis to 1 or -1 and keeps the ratio and signs. Example: x
+                // -0.8, y 0.4 gives x -1, y 0.5.
+                yForce = 1 * yForce / Mathf.Abs(xForce);             
+                xForce = Mathf.Sign(xForce);
             }
             else if (setter == false)
             {
 
-                xForce = 1 * xForce / yForce;
-                yForce = 1;
+                xForce = 1 * xForce / Mathf.Abs(yForce);
+                yForce = Mathf.Sign(yForce);
             }
 
             if (xZero == true)

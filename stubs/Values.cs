@@ -51,6 +51,11 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
+
+		public static float Abs(float value) => System.Math.Abs(value);
+
+		// 1 for zero too, as in the engine.
+		public static float Sign(float value) => value >= 0 ? 1 : -1;
 	}
 
 	public static class Random

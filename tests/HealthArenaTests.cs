@@ -113,14 +113,40 @@ public class HealthArenaTests : Game
 		Assert.False(bot.reducePosition);
 		Assert.Empty(Engine.errors);
 
-		foreach (string other in new[] { "BotA", "BotB", "BotC" })
+		// A bot that runs into the resting player is pushed back against its own direction.
+		foreach (string other in new[] { "BotA", "BotC" })
 			Object.Destroy(Find(other));
-		player.transform.position = new Vector3(3, 4, 0);
-		Do("stick -0.6 -0.8", "frames 5");
-		Assert.True(move.reducePosition);
-		for (int frame = 0; frame < 60 && move.reducePosition; frame++)
+		Movement botB = Beside(player, "BotB", -4, 0).GetComponent<Movement>();
+		Do("stick 0 0");
+		for (int frame = 0; frame < 60 && !botB.reducePosition; frame++)
 			Do("frames 1");
-		Assert.InRange(Vector2.Distance(player.transform.position, new Vector2(0, 0)), 7, 8);
+		float contact = botB.transform.position.x;
+		Do("frames 5");
+		Assert.True(botB.xForce < 0);
+		Assert.True(botB.transform.position.x < contact);
+
+		// The centre pushes a bot back the way it came, and the player too, whatever the signs of
+		// the stick.
+		foreach (GameObject bearing in Tagged("Bearing"))
+			Object.Destroy(bearing);
+		botB.transform.position = new Vector3(0, -5.5f, 0);
+		Do("frames 1");
+		for (int frame = 0; frame < 60 && !botB.reducePosition; frame++)
+			Do("frames 1");
+		for (int frame = 0; frame < 120 && botB.reducePosition; frame++)
+			Do("frames 1");
+		Assert.InRange(botB.transform.position.y, -8, -7);
+		Object.Destroy(botB.gameObject);
+		foreach ((Vector3 start, string stick) in new[] { (new Vector3(3, 4, 0), "stick -0.6 -0.8"), (new Vector3(-3, -4, 0), "stick 0.6 0.8"), (new Vector3(0, -5, 0), "stick 0 1") })
+		{
+			player.transform.position = start;
+			Do("stick 0 0", "frames 30", stick, "frames 5");
+			Assert.True(move.reducePosition);
+			for (int frame = 0; frame < 60 && move.reducePosition; frame++)
+				Do("frames 1");
+			Assert.InRange(Vector2.Distance(player.transform.position, new Vector2(0, 0)), 7, 8);
+			Assert.InRange(Vector2.Distance(player.transform.position, start), 2, 3);
+		}
 	}
 
 	[Fact]

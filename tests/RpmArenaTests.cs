@@ -89,6 +89,13 @@ public class RpmArenaTests : Game
 		Do("frames 1");
 		Assert.Same(bearing, Find("BotBrain").GetComponent<AI>().nearestObj);
 		Assert.True(bot.GetComponent<SpinMovement>().xVal < 0);
+
+		// Alone, the bot's circle grows until it reaches the player.
+		Object.Destroy(bearing);
+		player.transform.position = new Vector3(20, 0, 0);
+		Do("frames 5");
+		Assert.Equal(32, Find("BotBrain").GetComponent<CircleCollider2D>().radius);
+		Assert.True(bot.GetComponent<SpinMovement>().xVal > 0);
 	}
 
 	[Fact]
@@ -100,6 +107,25 @@ public class RpmArenaTests : Game
 		Assert.Equal(500, player.GetComponent<Stats>().spinningRPM);
 		Assert.Equal(1200, bot.spinningRPM);
 		Assert.True(player.transform.position.x > -85);
+
+		// Into a side on the right, level or rising: pushed back left, and down as much as it rose.
+		foreach ((float x, float y, string stick) in new[] { (2.5f, 0.75f, "stick 1 0"), (2.15f, 1.6f, "stick 1 0.5") })
+		{
+			player.transform.position = new Vector3(-75, -75, 0);
+			BotBeside(player, x, y, 500);
+			Do(stick, "frames 5");
+			Assert.InRange(player.transform.position.x, -80, -76);
+			Assert.True(player.transform.position.y <= -75);
+		}
+
+		// A bot that runs into the resting player's side is pushed back against its own direction.
+		Do("stick 0 0", "frames 60");
+		SpinMovement botMove = BotBeside(player, 5, -0.75f, 1200).GetComponent<SpinMovement>();
+		for (int frame = 0; frame < 60 && !botMove.reducePosition; frame++)
+			Do("frames 1");
+		float contact = botMove.transform.position.x;
+		Do("frames 5");
+		Assert.True(botMove.transform.position.x > contact);
 	}
 
 	[Fact]
@@ -147,6 +173,13 @@ public class RpmArenaTests : Game
 		Assert.Equal("1. Player 5000", TextOf("Top1"));
 		Assert.Equal("1. Ann 5000", TextOf("You"));
 		Assert.Equal("# 1 of " + Tagged("Player").Length, TextOf("Rank"));
+
+		// With fewer tops in play than lines, the lines left over are empty.
+		foreach (GameObject bot in Bots().Skip(1))
+			Object.Destroy(bot);
+		Do("frames 2");
+		Assert.Equal("", TextOf("Top3"));
+		Assert.Equal("# 1 of 2", TextOf("Rank"));
 	}
 
 	[Fact]
