@@ -24,6 +24,13 @@ public abstract class Game
 
 	protected static string Do(params string[] commands) => string.Concat(commands.Select(Program.Run));
 
+	// Runs one frame at a time while the condition holds, for at most the given frames.
+	protected static void FramesWhile(System.Func<bool> condition, int most)
+	{
+		for (int frame = 0; frame < most && condition(); frame++)
+			Do("frames 1");
+	}
+
 	protected static GameObject Find(string name) => Engine.objects.FirstOrDefault(o => o.name == name);
 
 	protected static bool Open(string name) => Find(name).activeSelf;

@@ -118,8 +118,7 @@ public class HealthArenaTests : Game
 			Object.Destroy(Find(other));
 		Movement botB = Beside(player, "BotB", -4, 0).GetComponent<Movement>();
 		Do("stick 0 0");
-		for (int frame = 0; frame < 60 && !botB.reducePosition; frame++)
-			Do("frames 1");
+		FramesWhile(() => !botB.reducePosition, 60);
 		float contact = botB.transform.position.x;
 		Do("frames 5");
 		Assert.True(botB.xForce < 0);
@@ -131,10 +130,8 @@ public class HealthArenaTests : Game
 			Object.Destroy(bearing);
 		botB.transform.position = new Vector3(0, -5.5f, 0);
 		Do("frames 1");
-		for (int frame = 0; frame < 60 && !botB.reducePosition; frame++)
-			Do("frames 1");
-		for (int frame = 0; frame < 120 && botB.reducePosition; frame++)
-			Do("frames 1");
+		FramesWhile(() => !botB.reducePosition, 60);
+		FramesWhile(() => botB.reducePosition, 120);
 		Assert.InRange(botB.transform.position.y, -8, -7);
 		Object.Destroy(botB.gameObject);
 		foreach ((Vector3 start, string stick) in new[] { (new Vector3(3, 4, 0), "stick -0.6 -0.8"), (new Vector3(-3, -4, 0), "stick 0.6 0.8"), (new Vector3(0, -5, 0), "stick 0 1") })
@@ -142,8 +139,7 @@ public class HealthArenaTests : Game
 			player.transform.position = start;
 			Do("stick 0 0", "frames 30", stick, "frames 5");
 			Assert.True(move.reducePosition);
-			for (int frame = 0; frame < 60 && move.reducePosition; frame++)
-				Do("frames 1");
+			FramesWhile(() => move.reducePosition, 60);
 			Assert.InRange(Vector2.Distance(player.transform.position, new Vector2(0, 0)), 7, 8);
 			Assert.InRange(Vector2.Distance(player.transform.position, start), 2, 3);
 		}

@@ -121,8 +121,7 @@ public class RpmArenaTests : Game
 		// A bot that runs into the resting player's side is pushed back against its own direction.
 		Do("stick 0 0", "frames 60");
 		SpinMovement botMove = BotBeside(player, 5, -0.75f, 1200).GetComponent<SpinMovement>();
-		for (int frame = 0; frame < 60 && !botMove.reducePosition; frame++)
-			Do("frames 1");
+		FramesWhile(() => !botMove.reducePosition, 60);
 		float contact = botMove.transform.position.x;
 		Do("frames 5");
 		Assert.True(botMove.transform.position.x > contact);
