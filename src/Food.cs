@@ -27,7 +27,7 @@ public class Food : MonoBehaviour {
 		if(collideScript.stop == false)
 		{
 		
-			GameObject instaCircle = Instantiate(foodObj[Random.Range(0, foodObj.Length)], instaPos, Quaternion.identity) as GameObject;
+			Instantiate(foodObj[Random.Range(0, foodObj.Length)], instaPos, Quaternion.identity);
 		
 		}
 		

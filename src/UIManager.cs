@@ -32,8 +32,7 @@ public class UIManager : MonoBehaviour
     {
         if (isMainMenu == true)
         {         
-                int temp = PlayerPrefs.GetInt("Coins");
-                coisnText.text = temp.ToString("f0");
+                coisnText.text = PlayerPrefs.GetInt("Coins").ToString("f0");
                 // The first background toggle starts as the selected background, whatever is
                 // saved.
                 selectedBackground = togglesBackground[0];        

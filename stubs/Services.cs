@@ -89,8 +89,6 @@ namespace UnityEngine
 			return new Vector3(centre.x + (position.x / ScreenWidth * 2 - 1) * orthographicSize * ScreenWidth / ScreenHeight,
 				centre.y + (position.y / ScreenHeight * 2 - 1) * orthographicSize, centre.z + position.z);
 		}
-
-		public Vector3 ScreenToViewportPoint(Vector3 position) => new Vector3(position.x / ScreenWidth, position.y / ScreenHeight, position.z);
 	}
 
 	// Art is a blank placeholder: a named value.
