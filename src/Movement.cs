@@ -203,50 +203,50 @@ public class Movement : MonoBehaviour {
 
 			// These flags record which axes were zero before normalising, so a zero axis stays
 			// zero afterwards.
-			bool xBool = false;
-			bool yBool = false;
+			bool xZero = false;
+			bool yZero = false;
 			if (xForce == 0) {
-				xBool = true;
+				xZero = true;
 			}
 
 			if (yForce == 0) {
-				yBool = true;
+				yZero = true;
 			}
 
 
-			float xForceNegate = Mathf.Abs (xForce) * 12;
+			float xPow = Mathf.Abs (xForce) * 12;
 
-			float yForceNegate = Mathf.Abs (yForce) * 12;
+			float yPow = Mathf.Abs (yForce) * 12;
 
-			bool set = false;
+			bool xLarger = false;
 
 			// Both values are the sizes of the two forces times 12, so the extra "- 1" on each
 			// side cancels out. This branch picks the axis with the larger size.
-			if (xForceNegate - 1 > yForceNegate - 1) {
-				set = true;
-			} else if (yForceNegate > xForceNegate) {
-				set = false;
-			} else if (xForceNegate == yForceNegate) {
-				set = false;
+			if (xPow - 1 > yPow - 1) {
+				xLarger = true;
+			} else if (yPow > xPow) {
+				xLarger = false;
+			} else if (xPow == yPow) {
+				xLarger = false;
 			}
 
 			// Scales the direction so the chosen axis becomes 1 or -1, e.g. (-0.5, 0.25) gives
 			// (-1, 0.5). With both axes zero the division gives NaN, which the zero flags below
 			// overwrite.
-			if (set == true) {
-				yForce = ( 1* yForce) / Mathf.Abs (xForce) ;
+			if (xLarger == true) {
+				yForce = yForce / Mathf.Abs (xForce) ;
 				xForce = Mathf.Sign (xForce);
-			} else if (set == false)
+			} else if (xLarger == false)
 			{
-				xForce = ( 1* xForce) / Mathf.Abs (yForce) ;
+				xForce = xForce / Mathf.Abs (yForce) ;
 				yForce = Mathf.Sign (yForce);
 			}
 
-			if (xBool == true) {
+			if (xZero == true) {
 				xForce = 0;
 			}
 
-			if (yBool == true) {
+			if (yZero == true) {
 				yForce = 0;
 			}
 

@@ -307,36 +307,36 @@ public class SpinMovement : MonoBehaviour
             float xPow = Mathf.Abs(xForce) * 12;
             float yPow = Mathf.Abs(yForce) * 12;
 
-            bool setter = false;
+            bool xLarger = false;
 
-            // Subtracting 1 on both sides does not change the comparison, so setter is true only
+            // Subtracting 1 on both sides does not change the comparison, so xLarger is true only
             // when the x force is larger in size than the y force.
             if(xPow - 1 > yPow -1)
             {
-                setter = true;
+                xLarger = true;
             }
             else if(yPow > xPow)
             {
-                setter = false;
+                xLarger = false;
             }
             else if(xPow == yPow)
             {
-                setter = false;
+                xLarger = false;
             }
 
 
 
-            if(setter == true)
+            if(xLarger == true)
             {
                 // Scales the larger axis to 1 or -1 and keeps the ratio and signs. Example: x
                 // -0.8, y 0.4 gives x -1, y 0.5.
-                yForce = 1 * yForce / Mathf.Abs(xForce);             
+                yForce = yForce / Mathf.Abs(xForce);             
                 xForce = Mathf.Sign(xForce);
             }
-            else if (setter == false)
+            else if (xLarger == false)
             {
 
-                xForce = 1 * xForce / Mathf.Abs(yForce);
+                xForce = xForce / Mathf.Abs(yForce);
                 yForce = Mathf.Sign(yForce);
             }
 
