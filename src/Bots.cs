@@ -41,8 +41,6 @@ public class Bots : MonoBehaviour
             {
                 nearestObj = objInside[0];
 
-                // Removing entries inside the loop shifts the list, so the entry after a removed
-                // null is skipped this frame.
                 for (int i = 1; i < objInside.Count; i++)
                 {
                     if (objInside[i] == null)
